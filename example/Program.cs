@@ -55,7 +55,7 @@ public static class Program {
 
         var player = Place(new GameObject("Player"), -30, 0.5f);
         var controller = player.AddComponent<PlayerController>();
-        controller.Speed = 0.1f;
+        controller.Speed = 5;
         controller.jumpHeight = 8;
         controller.whatIsGround = 1 << 8;
         controller.groundCheck = new Transform { parent = player.transform, localPosition = new Vector3(0, -0.5f, 0) };

@@ -96,10 +96,10 @@ public class PlayerController : MonoBehaviour
 			Flip ();
 		}
 		if (Input.GetKey (KeyCode.D)) {
-			transform.position += new Vector3 (Speed + Time.deltaTime, 0, 0);
+			transform.position += new Vector3 (Speed * Time.deltaTime, 0, 0);
 		}
 		if (Input.GetKey (KeyCode.A)) {
-			transform.position -= new Vector3 (Speed + Time.deltaTime, 0, 0);
+			transform.position -= new Vector3 (Speed * Time.deltaTime, 0, 0);
 		}  
 		// A jump needs the 0.2-radius circle at groundCheck to overlap a whatIsGround layer.
 		if (Input.GetKeyDown (KeyCode.Space) && grounded) {
@@ -173,8 +173,11 @@ public class PlayerController : MonoBehaviour
 		if (other.tag == "HighJump") {
 			SoundController (2);
 			Debug.Log ("Player-HighJump Collision");
-			jumpHeight = jumpHeight *2;
-			Debug.Log ("jump DOUBLED");
+			// A pickup while the effect is active only renews it.
+			if (highJumpStartTime == 0) {
+				jumpHeight = jumpHeight *2;
+				Debug.Log ("jump DOUBLED");
+			}
 
 			Destroy (other.gameObject);
 
@@ -188,8 +191,10 @@ public class PlayerController : MonoBehaviour
 			Debug.Log ("time SLOWED");
 
 			Destroy (other.gameObject);
-			// Halves only blob1's speed. Update doubles it back 10 timer seconds later.
-			enemyGO.GetComponent<EnemyMovement> ().moveSpeed = enemyGO.GetComponent<EnemyMovement> ().moveSpeed / 2;
+			// Halves only blob1's speed, unless already halved. Update doubles it back 10 timer seconds later.
+			if (slowTimeStartTime == 0) {
+				enemyGO.GetComponent<EnemyMovement> ().moveSpeed = enemyGO.GetComponent<EnemyMovement> ().moveSpeed / 2;
+			}
 			slowTimeStartTime = timerGO.GetComponent<UITimer>().timeLeft;
 
 		}

@@ -36,10 +36,10 @@ public class GameTests {
     public void AAndDMoveThePlayerAndTurnIt() {
         Open("Level1");
         Program.Play("10 D");
-        Assert.Equal(-28.8f, Find("Player").transform.position.x, 3);
+        Assert.Equal(-29f, Find("Player").transform.position.x, 3);
         Assert.Equal(1, Find("Player").transform.localScale.x);
         Program.Play("5 A");
-        Assert.Equal(-29.4f, Find("Player").transform.position.x, 3);
+        Assert.Equal(-29.5f, Find("Player").transform.position.x, 3);
         Assert.Equal(-1, Find("Player").transform.localScale.x);
     }
 
@@ -141,10 +141,13 @@ public class GameTests {
     [Fact]
     public void HighJumpAndSlowTimeLastTenTimerSeconds() {
         Open("Level1");
-        PlacePlayer(0);
-        Program.Play("1");
-        PlacePlayer(5);
-        Program.Play("1");
+        // A second pickup while the first is active renews it and doubles nothing twice.
+        UnityEngine.Object.Instantiate(Find("HighJump"), new Vector3(2, 0.5f, 0), new Quaternion());
+        UnityEngine.Object.Instantiate(Find("SlowTime"), new Vector3(7, 0.5f, 0), new Quaternion());
+        foreach (float x in new[] { 0, 5, 2, 7 }) {
+            PlacePlayer(x);
+            Program.Play("1");
+        }
         Assert.Equal(16, Player.jumpHeight);
         Assert.Equal(0.5f, Find("blob1").GetComponent<EnemyMovement>().moveSpeed);
         Program.Play("490");
