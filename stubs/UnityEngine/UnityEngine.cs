@@ -142,8 +142,8 @@ namespace UnityEngine {
     }
 
     public class Animator : Component {
-        public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        public void SetFloat(string name, float value) => floats[name] = value;
+        // Nothing is drawn here, so animation parameters have no effect.
+        public void SetFloat(string name, float value) { }
     }
 
     public class AudioClip : Object { }
