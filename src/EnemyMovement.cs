@@ -26,7 +26,7 @@ public class EnemyMovement : MonoBehaviour {
             GetComponent<Rigidbody2D>().velocity = new Vector2(-moveSpeed, GetComponent<Rigidbody2D>().velocity.y);
             // At 400 the sprite turns back and counter resets. The ++ below then makes the next
             // cycle start at 1.
-            if(counter == 200 * 2)
+            if(counter == 400)
             {
                 Flip();
                 counter = 0;

@@ -34,7 +34,7 @@ public class PlayerController : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// Both finds need objects with exactly these names. SlowTime affects only the one enemy
+		// Both Find calls need objects with exactly these names. SlowTime affects only the one enemy
 		// called blob1.
 		timerGO = GameObject.Find ("timerGameObject");
 		enemyGO = GameObject.Find ("blob1");
