@@ -5,7 +5,6 @@ public class EnemyMovement : MonoBehaviour {
     public float moveSpeed;
     public float initialX;
     private float counter;
-	private float Timer;
     private bool facingRight;
     // Use this for initialization
     void Start () {
