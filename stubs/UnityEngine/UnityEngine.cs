@@ -54,9 +54,8 @@ namespace UnityEngine {
     }
 
     public class Object {
-        internal bool destroyed;
         public virtual string name { get; set; }
-        public static implicit operator bool(Object o) => o != null && !o.destroyed;
+        public static implicit operator bool(Object o) => o != null;
 
         // The object leaves the scene at the end of the frame.
         public static void Destroy(Object o) => GameObject.doomed.Add((GameObject)o);
@@ -259,7 +258,6 @@ namespace UnityEngine {
 
         public static void Frame() {
             if (pending != null) {
-                foreach (var g in GameObject.scene) g.destroyed = true;
                 GameObject.scene.Clear();
                 loadedLevelName = pending;
                 loadedLevel = Array.IndexOf(scenes, pending);
@@ -274,10 +272,7 @@ namespace UnityEngine {
             foreach (var g in objects) g.Send("Update");
             Physics2D.Step();
             foreach (var g in objects) g.Send("OnGUI");
-            foreach (var g in GameObject.doomed) {
-                g.destroyed = true;
-                GameObject.scene.Remove(g);
-            }
+            foreach (var g in GameObject.doomed) GameObject.scene.Remove(g);
             GameObject.doomed.Clear();
             Input.EndFrame();
         }
